@@ -1,0 +1,23 @@
+/*
+ * Maps a RadioRegion value to its localized band label for display.
+ */
+using BrisaZo.Hardware;
+using A = BrisaZo.Properties.Resources;
+
+namespace BrisaZo.Extensions
+{
+    public static class RadioRegionExtensions
+    {
+        public static string RadioBandText(this RadioRegion radioRegion)
+        {
+            // Any value besides eu and us throws NotImplementedException naming that value, so a
+            // new region needs a case added here.
+            return radioRegion switch
+            {
+                RadioRegion.eu => A.RadioBandEU,
+                RadioRegion.us => A.RadioBandUS,
+                _ => throw new System.NotImplementedException($"Unexpected value of {nameof(radioRegion)} {radioRegion}"),
+            };
+        }
+    }
+}

@@ -1,0 +1,10 @@
+/*
+ * Receives firmware update progress as FWUpdateProgressInfo values through one callback.
+ */
+namespace BrisaZo.Firmware
+{
+    public interface IFWUpdateProgress
+    {
+        void ReporProgress(FWUpdateProgressInfo progressInfo);
+    }
+}
