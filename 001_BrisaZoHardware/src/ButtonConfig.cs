@@ -22,6 +22,7 @@ public enum ButtonBatteryBehavior
 
 public enum ButtonColor
 {
+    LightsOff = 0,
     Red   = 1,
     Green = 2,
     Yellow = 3,

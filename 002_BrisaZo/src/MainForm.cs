@@ -247,7 +247,7 @@ namespace BrisaZo
             // The choice is saved before a second instance of the same executable is started and
             // this form is closed.
             Localization.SaveUserLanguageInfo(locale);
-            Process.Start(Environment.ProcessPath);
+            Process.Start(Application.ExecutablePath);
             Close();
         }
 
@@ -486,11 +486,11 @@ namespace BrisaZo
 
             switch (e.DeviceInfo.FactoryDeviceType)
             {
-                case FactoryDeviceType.Receiver:
+                case FactoryDeviceType.WeAssistTransceiver:
                     LoadConfigureReceiverPage(e.DeviceInfo);
                     break;
-                case FactoryDeviceType.GenerationOneButtonBox:
-                case FactoryDeviceType.GenerationTwoButtonBox:
+                case FactoryDeviceType.WeAssistDashButton2T:
+                case FactoryDeviceType.WeAssistDashButton5T:
                     LoadConfigureButtonBoxPage(e.DeviceInfo);
                     break;
                 // Any other device type throws NotSupportedException out of the event handler.

@@ -19,7 +19,8 @@ static class Program
 	[STAThread]
 	public static void Main(string[] args)
 	{
-		Application.SetHighDpiMode(HighDpiMode.DpiUnawareGdiScaled);
+		// .NET Framework processes are DPI-unaware unless their manifest says otherwise, which is the
+		// mode this program asks for.
 		Application.EnableVisualStyles();
 		Application.SetCompatibleTextRenderingDefault(false);
 
@@ -100,7 +101,7 @@ static class Program
 
 	private static void CancelFwUpdate()
 	{
-		var deviceInfos = Device.GetDeviceInfoList(refresh: true);
+		var deviceInfos = Device.GetDeviceInfoList(withRetry: true);
 		// Both zero devices and several devices end here, because the abort is only sent to one
 		// unambiguous unit.
 		if (deviceInfos.Count != 1)

@@ -59,7 +59,7 @@ public static class ToolBox
 		bool askIfSameDevice,
 		FactoryDeviceType[] validFactoryDeviceTypes, IWin32Window? owner)
 	{
-		var infos = BrisaZoDevice.GetDeviceInfoList(refresh: true);
+		var infos = BrisaZoDevice.GetDeviceInfoList(withRetry: true);
 		// The count check runs before filtering, so a second device of any type blocks the action
 		// even if only one of them is compatible.
 		if (infos.Count > 1)
@@ -120,9 +120,9 @@ public static class ToolBox
 	/// </summary>
 	private static string GetValidDeviceTypesString(FactoryDeviceType[] validDeviceTypes)
 	{
-		bool andonBox = validDeviceTypes.Contains(FactoryDeviceType.WirelessAndonBoxV1A) ||
-		                validDeviceTypes.Contains(FactoryDeviceType.WirelessAndonBoxV1B);
-		bool included = validDeviceTypes.Contains(FactoryDeviceType.TransRx_BTAdap_1_9);
+		bool andonBox = validDeviceTypes.Contains(FactoryDeviceType.WeAssistDashButton2T) ||
+		                validDeviceTypes.Contains(FactoryDeviceType.WeAssistDashButton5T);
+		bool included = validDeviceTypes.Contains(FactoryDeviceType.WeAssistTransceiver);
 
 		if (included && andonBox)
 		{
@@ -237,7 +237,7 @@ public static class ToolBox
 			Properties.Resources.MessageBoxTitle, MessageBoxButtons.OK, MessageBoxIcon.Information);
 	}
 
-	public static void ShowUsbCommunicationException(FtdiException ex, IWin32Window? owner)
+	public static void ShowUsbCommunicationException(this FtdiException ex, IWin32Window? owner)
 	{
 		MessageBox.Show(owner, Properties.Resources.ToolBox_ShowUsbCommunicationException_Failed,
 			Properties.Resources.MessageBoxTitle, MessageBoxButtons.OK, MessageBoxIcon.Warning);

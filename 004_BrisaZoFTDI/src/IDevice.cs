@@ -11,5 +11,5 @@ public interface IDevice : IDisposable
     byte ReadByte();
     void Write(byte[] buffer);
     DeviceMessage ReadMessage(TimeSpan? readTimeout = default);
-    DeviceMessage WriteCommand(DeviceMessage deviceMessage, byte expectedReplyMsgType, byte? expectedPayloadLength);
+    DeviceMessage WriteCommand(DeviceMessage deviceMessage, byte expectedReplyMsgType, byte? expectedPayloadLength = null);
 }

@@ -61,15 +61,15 @@ public static class ComboBoxExtensions
 	public static void AddButtonSwitchActionItems(this ComboBox comboBox, ButtonPressType buttonPressType)
 	{
 		// None always comes first. Pairing is offered only for a long press and comes second.
-		comboBox.Items.Add(new ButtonSwitchActionComboItem(ButtonSwitchAction.None));
+		comboBox.Items.Add(new ButtonSwitchActionComboItem(ButtonSwitchAction.KeepState));
 		if (buttonPressType == ButtonPressType.LongPress)
-			comboBox.Items.Add(new ButtonSwitchActionComboItem(ButtonSwitchAction.Pairing));
+			comboBox.Items.Add(new ButtonSwitchActionComboItem(ButtonSwitchAction.SamsAsShortPress));
 
 		// Adds the remaining actions in Enum.GetValues order and excludes the two already added,
 		// so neither appears twice.
 		foreach (var buttonSwitchAction in Enum
-			.GetValues<ButtonSwitchAction>()
-			.Where(x => x != ButtonSwitchAction.None && x != ButtonSwitchAction.Pairing)
+			.GetValues(typeof(ButtonSwitchAction)).Cast<ButtonSwitchAction>()
+			.Where(x => x != ButtonSwitchAction.KeepState && x != ButtonSwitchAction.SamsAsShortPress)
 		)
 			comboBox.Items.Add(new ButtonSwitchActionComboItem(buttonSwitchAction));
 	}
@@ -102,11 +102,11 @@ public static class ComboBoxExtensions
 	/// <param name="tierNo">Tier no to add action items for.</param>
 	public static void AddReceiverTierActionItems(this ComboBox comboBox, int tierNo)
 	{
-		foreach (ReceiverTierAction receiverTierAction in Enum.GetValues<ReceiverTierAction>())
+		foreach (ReceiverTierAction receiverTierAction in Enum.GetValues(typeof(ReceiverTierAction)).Cast<ReceiverTierAction>())
 		{
 			// Tier 5 lists every action except Pilot. Any other tierNo, including values outside
 			// the usual range, lists them all.
-			if (tierNo == 5 && receiverTierAction == ReceiverTierAction.Pilot)
+			if (tierNo == 5 && receiverTierAction == ReceiverTierAction.PassInput)
 				continue;
 			comboBox.Items.Add(new ReceiverTierActionComboItem(receiverTierAction));
 		}
@@ -141,7 +141,7 @@ public static class ComboBoxExtensions
 	{
 		// Every ButtonColor value becomes an item, so SelectButtonColor fails only on values
 		// outside the enum or on a box that was never filled.
-		foreach (ButtonColor buttonColor in Enum.GetValues<ButtonColor>())
+		foreach (ButtonColor buttonColor in Enum.GetValues(typeof(ButtonColor)).Cast<ButtonColor>())
 			comboBox.Items.Add(new ColorComboItem(buttonColor));
 	}
 

@@ -428,7 +428,7 @@ namespace BrisaZo.Controls
             this.brisaZoBoxControl.ButtonColor3 = BrisaZo.Hardware.ButtonColor.LightsOff;
             this.brisaZoBoxControl.ButtonColor4 = BrisaZo.Hardware.ButtonColor.LightsOff;
             this.brisaZoBoxControl.ButtonColor5 = BrisaZo.Hardware.ButtonColor.LightsOff;
-            this.brisaZoBoxControl.DisplayMode = BrisaZo.Controls.BrisaZoBoxDisplayMode.Box5Buttons;
+            this.brisaZoBoxControl.DisplayMode = BrisaZo.Controls.BrisaZoBoxDisplayMode.Box5T;
             resources.ApplyResources(this.brisaZoBoxControl, "brisaZoBoxControl");
             this.brisaZoBoxControl.Name = "brisaZoBoxControl";
             this.brisaZoBoxControl.SelectedButtonNo = 1;

@@ -73,7 +73,7 @@ namespace BrisaZo.Controls
     /// </summary>
     public FactoryDeviceType[] GetValidFactoryDeviceTypes()
     {
-      return new[] { FactoryDeviceType.BrisaZoButtonBox5, FactoryDeviceType.BrisaZoButtonBox2 };
+      return new[] { FactoryDeviceType.WeAssistDashButton5T, FactoryDeviceType.WeAssistDashButton2T };
     }
 
     public ConfigureButtonBoxControl(IMainDialogFeedback mainDialogFeedback)
@@ -183,9 +183,9 @@ namespace BrisaZo.Controls
         // A two-button box shows a two-button preview. Any other count besides 2 or 5 throws after
         // the baseline has already been replaced.
         if (storedConfig.Buttons.Count == 2)
-          brisaZoBoxControl.DisplayMode = BrisaZoBoxDisplayMode.Box2Buttons;
+          brisaZoBoxControl.DisplayMode = BrisaZoBoxDisplayMode.Box2T;
         else if (storedConfig.Buttons.Count == 5)
-          brisaZoBoxControl.DisplayMode = BrisaZoBoxDisplayMode.Box5Buttons;
+          brisaZoBoxControl.DisplayMode = BrisaZoBoxDisplayMode.Box5T;
         else
           throw new Exception(_T.NT("Unsupported number of buttons"));
 
@@ -244,8 +244,8 @@ namespace BrisaZo.Controls
       // Battery Behavior
       switch (buttonConfig.BatteryBehavior)
       {
-        case ButtonBatteryBehavior.PowerOff: BatteryPowerOffRadio.Checked = true; ExternalPowerSameAsBatteryRadio.Text = Resources.Off; break;
-        case ButtonBatteryBehavior.PowerOnWhenPressed: BatteryPowerOnWhenPressedRadio.Checked = true; ExternalPowerSameAsBatteryRadio.Text = Resources.On_when_pressed; break;
+        case ButtonBatteryBehavior.Off: BatteryPowerOffRadio.Checked = true; ExternalPowerSameAsBatteryRadio.Text = Resources.Off; break;
+        case ButtonBatteryBehavior.OnWhenPressed: BatteryPowerOnWhenPressedRadio.Checked = true; ExternalPowerSameAsBatteryRadio.Text = Resources.On_when_pressed; break;
         // Enum values not listed here throw rather than leave the radios unchanged.
         default: throw new Exception();
       }
@@ -313,7 +313,7 @@ namespace BrisaZo.Controls
     {
       var button = _deviceConfig.Buttons.Single(x => x.ButtonNo == _selectedButtonNo);
 
-      button.BatteryBehavior = BatteryPowerOffRadio.Checked ? ButtonBatteryBehavior.PowerOff :  ButtonBatteryBehavior.PowerOnWhenPressed;
+      button.BatteryBehavior = BatteryPowerOffRadio.Checked ? ButtonBatteryBehavior.Off :  ButtonBatteryBehavior.OnWhenPressed;
 
       // The chain falls back to ShowTier5 when none of the first five radios is checked.
       button.ExternalPowerBehavior =  ExternalPowerSameAsBatteryRadio.Checked ? ButtonExternalPowerBehavior.SameAsBattery :

@@ -57,7 +57,7 @@ public partial class ConfigureReceiverControl : UserControl, IDeviceConfiguratio
 
     public FactoryDeviceType[] GetValidFactoryDeviceTypes()
     {
-        return new FactoryDeviceType[] { FactoryDeviceType.AndonReceiver };
+        return new FactoryDeviceType[] { FactoryDeviceType.WeAssistTransceiver };
     }
 
     public ConfigureReceiverControl(IMainDialogFeedback mainDialogFeedback)
@@ -140,11 +140,11 @@ public partial class ConfigureReceiverControl : UserControl, IDeviceConfiguratio
 
         // Only the exact order Level1 to Level5 counts as the default mapping; any other order,
         // including a reordering, selects the advanced mapping and shows the combos.
-        if (config.ReceiverTierConfig.TierActions[0] == ReceiverTierAction.Level1 &&
-            config.ReceiverTierConfig.TierActions[1] == ReceiverTierAction.Level2 &&
-            config.ReceiverTierConfig.TierActions[2] == ReceiverTierAction.Level3 &&
-            config.ReceiverTierConfig.TierActions[3] == ReceiverTierAction.Level4 &&
-            config.ReceiverTierConfig.TierActions[4] == ReceiverTierAction.Level5)
+        if (config.ReceiverTierConfig.TierActions[0] == ReceiverTierAction.ShowTierState1 &&
+            config.ReceiverTierConfig.TierActions[1] == ReceiverTierAction.ShowTierState2 &&
+            config.ReceiverTierConfig.TierActions[2] == ReceiverTierAction.ShowTierState3 &&
+            config.ReceiverTierConfig.TierActions[3] == ReceiverTierAction.ShowTierState4 &&
+            config.ReceiverTierConfig.TierActions[4] == ReceiverTierAction.ShowTierState5)
         {
             DefaultMappingRadio.Checked = true;
         }
@@ -208,7 +208,7 @@ public partial class ConfigureReceiverControl : UserControl, IDeviceConfiguratio
         else if (DefaultMappingRadio.Checked)
         {
             // 0, 1, 2, 3, 4
-            tierActions = new[]{ReceiverTierAction.Level1, ReceiverTierAction.Level2, ReceiverTierAction.Level3, ReceiverTierAction.Level4, ReceiverTierAction.Level5};
+            tierActions = new[]{ReceiverTierAction.ShowTierState1, ReceiverTierAction.ShowTierState2, ReceiverTierAction.ShowTierState3, ReceiverTierAction.ShowTierState4, ReceiverTierAction.ShowTierState5};
         } 
         else
         {
@@ -220,7 +220,7 @@ public partial class ConfigureReceiverControl : UserControl, IDeviceConfiguratio
         
         try
         {
-            BrisaZoDeviceInfo info = ToolBox.CheckConnectedDeviceAction(_serialNumber, _radioMacId, Resources.SaveToConnectedDevice, false, new[]{FactoryDeviceType.AndonReceiver}, this);
+            BrisaZoDeviceInfo info = ToolBox.CheckConnectedDeviceAction(_serialNumber, _radioMacId, Resources.SaveToConnectedDevice, false, new[]{FactoryDeviceType.WeAssistTransceiver}, this);
             
             // A null result ends the save without writing; the finally block still clears the wait
             // cursor.
@@ -281,11 +281,11 @@ public partial class ConfigureReceiverControl : UserControl, IDeviceConfiguratio
         RadioNetworkTextBox.Text = storedDeviceConfig.AndonNetId;
         // Stored settings do not set the tier mapping here: the combos are reset to Level1 to
         // Level5 and the default mapping is checked.
-        ComboBoxExtensions.SelectReceiverTierAction(ReceiverTierAction1, ReceiverTierAction.Level1);
-        ComboBoxExtensions.SelectReceiverTierAction(ReceiverTierAction2, ReceiverTierAction.Level2);
-        ComboBoxExtensions.SelectReceiverTierAction(ReceiverTierAction3, ReceiverTierAction.Level3);
-        ComboBoxExtensions.SelectReceiverTierAction(ReceiverTierAction4, ReceiverTierAction.Level4);
-        ComboBoxExtensions.SelectReceiverTierAction(ReceiverTierAction5, ReceiverTierAction.Level5);
+        ComboBoxExtensions.SelectReceiverTierAction(ReceiverTierAction1, ReceiverTierAction.ShowTierState1);
+        ComboBoxExtensions.SelectReceiverTierAction(ReceiverTierAction2, ReceiverTierAction.ShowTierState2);
+        ComboBoxExtensions.SelectReceiverTierAction(ReceiverTierAction3, ReceiverTierAction.ShowTierState3);
+        ComboBoxExtensions.SelectReceiverTierAction(ReceiverTierAction4, ReceiverTierAction.ShowTierState4);
+        ComboBoxExtensions.SelectReceiverTierAction(ReceiverTierAction5, ReceiverTierAction.ShowTierState5);
         DefaultMappingRadio.Checked = true;
         
         SetDialogState();

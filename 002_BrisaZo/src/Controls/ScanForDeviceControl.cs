@@ -37,7 +37,7 @@ namespace BrisaZo.Controls
         /// </summary>
         private readonly float _rotationStep = 2;
 
-        private readonly Image _loadingImage = Properties.Resources.hourglass_48x48;
+        private readonly Image _loadingImage = BrisaZo.Properties.Resources.hourglass_48x48;
 
         public bool BackgroundScanEnabled { get; set; } = true;
 
@@ -131,7 +131,7 @@ namespace BrisaZo.Controls
                 // device remains.
                 if (deviceInfoseList.Count > 1)
                 {
-                    System.Windows.Forms.MessageBox.Show(this, Properties.Resources.ScanForDeviceControl_ScanUSBTimer_Tick_MoreThanOneDevice, Properties.Resources.MessageBoxTitle, System.Windows.Forms.MessageBoxButtons.OK, System.Windows.Forms.MessageBoxIcon.Warning);
+                    System.Windows.Forms.MessageBox.Show(this, BrisaZo.Properties.Resources.ScanForDeviceControl_ScanUSBTimer_Tick_MoreThanOneDevice, BrisaZo.Properties.Resources.MessageBoxTitle, System.Windows.Forms.MessageBoxButtons.OK, System.Windows.Forms.MessageBoxIcon.Warning);
                     return;
                 }
 

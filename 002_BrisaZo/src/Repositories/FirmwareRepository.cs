@@ -43,13 +43,13 @@ public static class FirmwareRepository
 		// Both box versions map to the same firmware resources; any other type throws.
 		return factoryDeviceType switch
 		{
-			FactoryDeviceType.WirelessAndonBoxV1A => new FirmwareFilesCollection(
+			FactoryDeviceType.WeAssistDashButton2T => new FirmwareFilesCollection(
 				Properties.Resources.WirelessAndonBoxFirmwareBinary, Properties.Resources.WirelessAndonBoxFirmwareParams,
 				Properties.Resources.WirelessAndonBoxFirmwareSignature),
-			FactoryDeviceType.WirelessAndonBoxV1B => new FirmwareFilesCollection(Properties
+			FactoryDeviceType.WeAssistDashButton5T => new FirmwareFilesCollection(Properties
 				.Resources.WirelessAndonBoxFirmwareBinary, Properties.Resources.WirelessAndonBoxFirmwareParams,
 				Properties.Resources.WirelessAndonBoxFirmwareSignature),
-			FactoryDeviceType.TransRx_BTAdap_1_9 => new FirmwareFilesCollection(
+			FactoryDeviceType.WeAssistTransceiver => new FirmwareFilesCollection(
 				Properties.Resources.TransceiverFirmwareBinary, Properties.Resources.TransceiverFirmwareParams,
 				Properties.Resources.TransceiverFirmwareSignature),
 			_ => throw new Exception(string.Format(_T.NT("Firmware file for factory device type '{0}' not found"),

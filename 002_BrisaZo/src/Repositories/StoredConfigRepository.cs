@@ -31,7 +31,7 @@ public static class StoredConfigRepository
 
 		var storedConfig = JsonSerializer.Deserialize<StoredDeviceConfig>(fileContent)!;
 		// A file whose Id differs or is absent is refused.
-		if (storedConfig.Id != StoredDeviceConfig.JsonSchemaDocumentId)
+		if (storedConfig.Id != StoredDeviceConfig.DocumentId)
 		{
 			throw new InvalidDocumentException(Properties.Resources.ConfigFile_InvalidDocumentId);
 		}
@@ -44,7 +44,7 @@ public static class StoredConfigRepository
 	{
 		// Overwrites any Id on the passed object so that LoadDeviceConfig accepts the written
 		// file; the caller's config object is changed as well.
-		config.Id = StoredDeviceConfig.JsonSchemaDocumentId;
+		config.Id = StoredDeviceConfig.DocumentId;
 
 		string json = JsonSerializer.Serialize(config, new JsonSerializerOptions
 		{
