@@ -56,6 +56,7 @@ public static class Extensions
         ButtonColor.Red => Resources.ButtonColor_Red,
         ButtonColor.White => Resources.ButtonColor_White,
         ButtonColor.Yellow => Resources.ButtonColor_Yellow,
+        ButtonColor.LightsOff => Resources.ButtonColor_LightsOff,
         _ => throw new Exception(_T.NT("Invalid enum value"))
     };
 

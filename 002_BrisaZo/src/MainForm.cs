@@ -213,7 +213,7 @@ namespace BrisaZo
                     MenuHandler(() => MenuCheckForUpdate_Click(sender, e));
                 })),
                 new ToolStripSeparator(),
-                new ToolStripMenuItem(Resources.Menu_About, null, ((sender, e) =>
+                new ToolStripMenuItem(string.Format(Resources.Menu_About, Application.ProductName), null, ((sender, e) =>
                 {
                     MenuHandler(() => MenuOpenInfoForm_Click(sender, e));
                 }))

@@ -106,7 +106,7 @@ static class Program
 		// unambiguous unit.
 		if (deviceInfos.Count != 1)
 		{
-			MessageBox.Show(owner: null, text: Properties.Resources.Program_CancelFwUpdate_TooManyDevices,
+			MessageBox.Show(owner: null, text: string.Format(Properties.Resources.Program_CancelFwUpdate_TooManyDevices, deviceInfos.Count),
 				caption: Properties.Resources.MessageBoxTitle, MessageBoxButtons.OK, MessageBoxIcon.Error);
 			return;
 		}

@@ -239,7 +239,7 @@ public static class ToolBox
 
 	public static void ShowUsbCommunicationException(this FtdiException ex, IWin32Window? owner)
 	{
-		MessageBox.Show(owner, Properties.Resources.ToolBox_ShowUsbCommunicationException_Failed,
+		MessageBox.Show(owner, string.Format(Properties.Resources.ToolBox_ShowUsbCommunicationException_Failed, Application.ProductName, ex.Message),
 			Properties.Resources.MessageBoxTitle, MessageBoxButtons.OK, MessageBoxIcon.Warning);
 	}
 

@@ -119,7 +119,7 @@ public partial class BrisaZoBoxControl : UserControl
 	}
 
 	/// <summary>
-	/// Every colour setter repaints unconditionally; a value outside the five handled colours makes
+	/// Every colour setter repaints unconditionally; a value outside the six handled colours makes
 	/// the next paint throw in GetButtonAreaDrawInfo.
 	/// </summary>
 	public ButtonColor ButtonColor1
@@ -308,7 +308,7 @@ public partial class BrisaZoBoxControl : UserControl
 				ButtonColor.Green => _buttonGreenBgWhiteImage,
 				ButtonColor.Yellow => _buttonYellowBgWhiteImage,
 				ButtonColor.Blue => _buttonBlueBgWhiteImage,
-				ButtonColor.White => _buttonWhiteBgWhiteImage,
+				ButtonColor.White or ButtonColor.LightsOff => _buttonWhiteBgWhiteImage,
 				_ => throw new Exception(_T.NT("unknown button color"))
 			};
 		}
@@ -320,7 +320,7 @@ public partial class BrisaZoBoxControl : UserControl
 				ButtonColor.Green => _buttonGreenBgBlackImage,
 				ButtonColor.Yellow => _buttonYellowBgBlackImage,
 				ButtonColor.Blue => _buttonBlueBgBlackImage,
-				ButtonColor.White => _buttonWhiteBgBlackImage,
+				ButtonColor.White or ButtonColor.LightsOff => _buttonWhiteBgBlackImage,
 				_ => throw new Exception(_T.NT("unknown button color"))
 			};
 		}

@@ -59,6 +59,12 @@ namespace BrisaZo.Hardware.Properties {
             }
         }
         
+        internal static string ButtonColor_LightsOff {
+            get {
+                return ResourceManager.GetString("ButtonColor_LightsOff", resourceCulture);
+            }
+        }
+        
         internal static string ButtonColor_Red {
             get {
                 return ResourceManager.GetString("ButtonColor_Red", resourceCulture);

@@ -131,7 +131,7 @@ namespace BrisaZo.Controls
                 // device remains.
                 if (deviceInfoseList.Count > 1)
                 {
-                    System.Windows.Forms.MessageBox.Show(this, BrisaZo.Properties.Resources.ScanForDeviceControl_ScanUSBTimer_Tick_MoreThanOneDevice, BrisaZo.Properties.Resources.MessageBoxTitle, System.Windows.Forms.MessageBoxButtons.OK, System.Windows.Forms.MessageBoxIcon.Warning);
+                    System.Windows.Forms.MessageBox.Show(this, string.Format(BrisaZo.Properties.Resources.ScanForDeviceControl_ScanUSBTimer_Tick_MoreThanOneDevice, System.Windows.Forms.Application.ProductName, deviceInfoseList.Count), BrisaZo.Properties.Resources.MessageBoxTitle, System.Windows.Forms.MessageBoxButtons.OK, System.Windows.Forms.MessageBoxIcon.Warning);
                     return;
                 }
 
