@@ -410,6 +410,8 @@ namespace BrisaZo
             // _currentPageControl is set only after that.
             newPage.Dock = DockStyle.Fill;
             Controls.Add(newPage);
+            // Docked last, so the page fills the space below the menu strip.
+            newPage.BringToFront();
 
             if (_currentPageControl != null)
             {
