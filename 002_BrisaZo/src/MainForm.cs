@@ -9,6 +9,7 @@
  */
 using System;
 using System.Collections.Generic;
+using System.Configuration;
 using System.Diagnostics;
 using System.Linq;
 using System.Threading;
@@ -31,9 +32,11 @@ namespace BrisaZo
         private const string ProductManualUrl = "https://www.garnelia.com/brisazo/manual";
         /// <summary>
         /// Used both by the silent check started in the constructor and by the manual check in the
-        /// Info menu.
+        /// Info menu. The appSettings entry of the same name in BrisaZo.exe.config can point it
+        /// elsewhere.
         /// </summary>
-        private const string ProductUpdateInfoUrl = "https://www.garnelia.com/brisazo/updateinfo";
+        private static readonly string ProductUpdateInfoUrl =
+            ConfigurationManager.AppSettings[nameof(ProductUpdateInfoUrl)] ?? "https://www.garnelia.com/brisazo/updateinfo";
 
         /// <summary>
         /// LoadDialogPage is the only place that replaces this page, and the casts in the menu
