@@ -368,6 +368,8 @@ FT_STATUS FT_Read(void *handle, uint8_t *buffer, DWORD toRead, DWORD *returned)
     device_t *d = from_handle(handle);
     if (!d) return FT_INVALID_HANDLE;
     if (d->out_len < toRead) usleep(d->read_timeout_ms * 1000u);
+    /* A YModem receiver waiting for a header block keeps asking for it with C. */
+    if (d->out_len == 0 && d->mode == MODE_YMODEM && d->ym_state == YM_HEADER) queue_byte(d, YM_C);
     size_t n = d->out_len < toRead ? d->out_len : toRead;
     memcpy(buffer, d->out, n);
     memmove(d->out, d->out + n, d->out_len - n);
