@@ -66,10 +66,10 @@ public class InfoForm : Form
         // 
         // LogoPictureBox
         // 
-        LogoPictureBox.Image = Properties.Resources.Garnelia_Logo_RGB_150px;
+        LogoPictureBox.Image = new Bitmap(Properties.Resources.Garnelia_Logo_RGB_150px);
         LogoPictureBox.Location = new Point(12, 12);
         LogoPictureBox.Name = "LogoPictureBox";
-        LogoPictureBox.SizeMode = PictureBoxSizeMode.AutoSize;
+        LogoPictureBox.Size = new Size(150, 60);
         LogoPictureBox.TabStop = false;
         // 
         // ProductLabel
