@@ -216,7 +216,7 @@ public static class ToolBox
 		if (ourVersion < newVersion)
 		{
 			// New version available
-			if (MessageBox.Show(owner, string.Format(Properties.Resources.ToolBox_CheckOnlineUpdate_NewVersionAvailable, ourVersion, newVersion),
+			if (MessageBox.Show(owner, string.Format(Properties.Resources.ToolBox_CheckOnlineUpdate_NewVersionAvailable, productWebsiteUri, ourVersion, newVersion),
 				    Properties.Resources.MessageBoxTitle,
 				    MessageBoxButtons.YesNo, MessageBoxIcon.Information, MessageBoxDefaultButton.Button1) ==
 			    DialogResult.Yes)
