@@ -60,7 +60,7 @@ public static class ComboBoxExtensions
 	/// <param name="buttonPressType">Button press type to add action items for.</param>
 	public static void AddButtonSwitchActionItems(this ComboBox comboBox, ButtonPressType buttonPressType)
 	{
-		// None always comes first. Pairing is offered only for a long press and comes second.
+		// KeepState always comes first. SamsAsShortPress is offered only for a long press and comes second.
 		comboBox.Items.Add(new ButtonSwitchActionComboItem(ButtonSwitchAction.KeepState));
 		if (buttonPressType == ButtonPressType.LongPress)
 			comboBox.Items.Add(new ButtonSwitchActionComboItem(ButtonSwitchAction.SamsAsShortPress));
@@ -91,7 +91,7 @@ public static class ComboBoxExtensions
 			}
 		}
 
-		// Also thrown for Pairing when the box was filled for a press type other than LongPress.
+		// Also thrown for SamsAsShortPress when the box was filled for a press type other than LongPress.
 		throw new Exception(_T.NT("Invalid button switch action"));
 	}
 
@@ -104,7 +104,7 @@ public static class ComboBoxExtensions
 	{
 		foreach (ReceiverTierAction receiverTierAction in Enum.GetValues(typeof(ReceiverTierAction)).Cast<ReceiverTierAction>())
 		{
-			// Tier 5 lists every action except Pilot. Any other tierNo, including values outside
+			// Tier 5 lists every action except PassInput. Any other tierNo, including values outside
 			// the usual range, lists them all.
 			if (tierNo == 5 && receiverTierAction == ReceiverTierAction.PassInput)
 				continue;
@@ -129,7 +129,7 @@ public static class ComboBoxExtensions
 			}
 		}
 
-		// Thrown, for example, when selecting Pilot in a box filled for tier 5.
+		// Thrown, for example, when selecting PassInput in a box filled for tier 5.
 		throw new Exception(_T.NT("Invalid receiver tier action"));
 	}
 

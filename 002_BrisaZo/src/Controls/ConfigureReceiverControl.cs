@@ -138,7 +138,7 @@ public partial class ConfigureReceiverControl : UserControl, IDeviceConfiguratio
         ComboBoxExtensions.SelectReceiverTierAction(ReceiverTierAction4, config.ReceiverTierConfig.TierActions[3]);
         ComboBoxExtensions.SelectReceiverTierAction(ReceiverTierAction5, config.ReceiverTierConfig.TierActions[4]);
 
-        // Only the exact order Level1 to Level5 counts as the default mapping; any other order,
+        // Only the exact order ShowTierState1 to ShowTierState5 counts as the default mapping; any other order,
         // including a reordering, selects the advanced mapping and shows the combos.
         if (config.ReceiverTierConfig.TierActions[0] == ReceiverTierAction.ShowTierState1 &&
             config.ReceiverTierConfig.TierActions[1] == ReceiverTierAction.ShowTierState2 &&
@@ -279,8 +279,8 @@ public partial class ConfigureReceiverControl : UserControl, IDeviceConfiguratio
         
         ComboBoxExtensions.SelectRadioChannelNo(RadioChannelCombo, storedDeviceConfig.RadioChannelNo);
         RadioNetworkTextBox.Text = storedDeviceConfig.AndonNetId;
-        // Stored settings do not set the tier mapping here: the combos are reset to Level1 to
-        // Level5 and the default mapping is checked.
+        // Stored settings do not set the tier mapping here: the combos are reset to ShowTierState1 to
+        // ShowTierState5 and the default mapping is checked.
         ComboBoxExtensions.SelectReceiverTierAction(ReceiverTierAction1, ReceiverTierAction.ShowTierState1);
         ComboBoxExtensions.SelectReceiverTierAction(ReceiverTierAction2, ReceiverTierAction.ShowTierState2);
         ComboBoxExtensions.SelectReceiverTierAction(ReceiverTierAction3, ReceiverTierAction.ShowTierState3);
