@@ -93,14 +93,14 @@ namespace BrisaZo.Hardware
         {
             var deviceOptions = new DeviceOptions { BaudRate = (uint) 115200 };
             var device = Device.Open(serialNumber, deviceOptions);
-            // The hardware info is read before any object is built, because the factory type it
-            // carries picks the class.
-            var hardwareInfo = ReadHardwareInfo(device);
-            if (expectedFactoryDeviceType != null && !expectedFactoryDeviceType.Contains(hardwareInfo.FactoryDeviceType))
-                throw new Exception(_T.NT("Factory device type was not expected"));
             BrisaZoDevice brisaZoDevice = null;
             try
             {
+                // The hardware info is read before any object is built, because the factory type it
+                // carries picks the class.
+                var hardwareInfo = ReadHardwareInfo(device);
+                if (expectedFactoryDeviceType != null && !expectedFactoryDeviceType.Contains(hardwareInfo.FactoryDeviceType))
+                    throw new Exception(_T.NT("Factory device type was not expected"));
                 brisaZoDevice = hardwareInfo.FactoryDeviceType switch
                 {
                     FactoryDeviceType.WeAssistTransceiver =>
@@ -115,14 +115,16 @@ namespace BrisaZo.Hardware
                 brisaZoDevice.BootloaderRunning = hardwareInfo.BootloaderRunning;
                 brisaZoDevice.FirmwareRevision = hardwareInfo.FirmwareRevision;
                 brisaZoDevice.FactoryDeviceType = hardwareInfo.FactoryDeviceType;
+                brisaZoDevice.UserDeviceType = hardwareInfo.UserDeviceType;
                 brisaZoDevice.FirmwarePubKeyNumber = hardwareInfo.FirmwarePubKeyNumber;
                 brisaZoDevice.RadioRegion = hardwareInfo.RadioRegion;
                 return brisaZoDevice;
             }
             catch (Exception)
             {
-                // If building the object or reading the MAC ID fails, both the object and the raw
-                // handle are disposed before the exception is rethrown.
+                // If reading the hardware info, the type check, building the object or reading the
+                // MAC ID fails, the object, if any, and the raw handle are disposed before the
+                // exception is rethrown.
                 brisaZoDevice?.Dispose();
                 device?.Dispose();
                 throw;

@@ -71,13 +71,13 @@ public class FirmwareUpdateForm : Form, IFWUpdateProgress
     {
         FirmwareUpdateStartInfo info = (FirmwareUpdateStartInfo)e.Argument;
 
-        FirmwareFilesCollection firmwareFiles = FirmwareRepository.GetFirmwareFile(info.FactoryDeviceType);
-
         BrisaZoDevice? device = null;
         // From here on any exception is caught below and returned as a failed FirmwareUpdateResult
         // instead of escaping the worker.
         try
         {
+            FirmwareFilesCollection firmwareFiles = FirmwareRepository.GetFirmwareFile(info.FactoryDeviceType);
+
             try
             {
                 // Only the not-opened status is reworded to name the radio id; other open errors

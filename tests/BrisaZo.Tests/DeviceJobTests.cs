@@ -1,5 +1,7 @@
+using BrisaZo.Controls;
 using BrisaZo.FTDI;
 using BrisaZo.Hardware;
+using System.Windows.Forms;
 using Xunit;
 
 namespace BrisaZo.Tests;
@@ -19,6 +21,7 @@ public class DeviceJobTests
             Assert.Equal(new[] { "SCANRX1", "SCANBX1" }, infos.Select(x => x.SerialNumber));
             Assert.Equal(FactoryDeviceType.WeAssistTransceiver, infos[0].FactoryDeviceType);
             Assert.Equal(FactoryDeviceType.WeAssistDashButton2T, infos[1].FactoryDeviceType);
+            Assert.Equal(UserDeviceType.Receiver, infos[0].UserDeviceType);
             Assert.Equal(4, Device.GetDeviceInfoList(false).Count);
         }
     }
@@ -43,6 +46,25 @@ public class DeviceJobTests
         Assert.Equal("0A-1B-2C", again.ReadAndonNetId());
         Assert.Equal(4, again.ReadHfChannel());
         Assert.Equal(tiers, again.ReadReceiverTierConfig().TierActions);
+    }
+
+    [Fact]
+    public void Receiver_page_discards_back_to_the_tier_mapping_it_saved()
+    {
+        StandIn.Plug(StandIn.Receiver("DISCARD1"));
+        using var form = new MainForm();
+        form.Controls.OfType<ScanForDeviceControl>().Single().BackgroundScanEnabled = false;
+        using var page = new ConfigureReceiverControl(form);
+        page.LoadConfigurationFromDevice("DISCARD1");
+        ((RadioButton)page.Controls.Find("AdvancedMappingRadio", true).Single()).Checked = true;
+        var tier1 = (ComboBox)page.Controls.Find("ReceiverTierAction1", true).Single();
+        tier1.SelectReceiverTierAction(ReceiverTierAction.PermanentOff);
+
+        MessageBoxes.AnswerNext(DialogResult.Yes);
+        page.SaveToDevice();
+        ((Button)page.Controls.Find("DiscardChangesButton", true).Single()).PerformClick();
+
+        Assert.Equal(ReceiverTierAction.PermanentOff, tier1.SelectedReceiverTierAction());
     }
 
     [Fact]
@@ -133,6 +155,17 @@ public class DeviceJobTests
         Assert.Equal(3, details.HfChannel);
         Assert.Equal(box.RadioMacId, details.RadioMacId);
         Assert.False(string.IsNullOrEmpty(details.ProductNo));
+    }
+
+    [Fact]
+    public void A_device_of_an_unexpected_type_is_refused_and_released()
+    {
+        StandIn.Plug(StandIn.Box2("UNEXPECTED2"));
+
+        Assert.Throws<Exception>(() => BrisaZoDevice.Open("UNEXPECTED2", new[] { FactoryDeviceType.WeAssistTransceiver }));
+
+        using var box = BrisaZoDevice.Open("UNEXPECTED2");
+        Assert.Equal(FactoryDeviceType.WeAssistDashButton2T, box.FactoryDeviceType);
     }
 
     [Fact]

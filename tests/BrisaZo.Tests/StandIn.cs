@@ -1,4 +1,5 @@
 using BrisaZo.FTDI;
+using System.Windows.Forms;
 using Xunit;
 
 [assembly: CollectionBehavior(DisableTestParallelization = true)]
@@ -48,4 +49,24 @@ internal class RecordingDevice : IDevice
     public void Write(byte[] buffer) => _device.Write(buffer);
     public DeviceMessage ReadMessage(TimeSpan? readTimeout = default) => _device.ReadMessage(readTimeout);
     public void Dispose() => _device.Dispose();
+}
+
+/// <summary>
+/// Answers the next message box from a timer that ticks in the box's own modal loop.
+/// </summary>
+internal static class MessageBoxes
+{
+    public static void AnswerNext(DialogResult answer)
+    {
+        var timer = new System.Windows.Forms.Timer { Interval = 100 };
+        timer.Tick += (_, _) =>
+        {
+            var box = Application.OpenForms.Cast<Form>().FirstOrDefault(x => x.Modal);
+            if (box == null)
+                return;
+            timer.Dispose();
+            box.DialogResult = answer;
+        };
+        timer.Start();
+    }
 }

@@ -246,10 +246,11 @@ public partial class ConfigureReceiverControl : UserControl, IDeviceConfiguratio
             UseWaitCursor = false;
         }
 
-        // The baseline takes the written network id and channel, so discarding changes after a
-        // save returns to them.
+        // The baseline takes the written network id, channel and tier mapping, so discarding
+        // changes after a save returns to them.
         _savedConfig.RadioChannelNo = radioChannelComboItem.ChannelNo;
         _savedConfig.AndonNetId = RadioNetworkTextBox.Text;
+        _savedConfig.ReceiverTierConfig = new ReceiverTierConfig { TierActions = tierActions };
 
         DialogResult dialogResult = MessageBox.Show(this, Resources.ConfigureReceiverControl_SaveToDevice_SuccessfullyWritten, Resources.MessageBoxTitle,
             MessageBoxButtons.YesNo, MessageBoxIcon.Information, MessageBoxDefaultButton.Button1);
