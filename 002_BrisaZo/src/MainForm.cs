@@ -392,11 +392,12 @@ namespace BrisaZo
                 try
                 {
                     // Loading happens before the page is added, so on failure the new page is
-                    // never shown.
+                    // never shown and is disposed.
                     newPageControl.LoadConfigurationFromDevice(deviceInfo.SerialNumber);
                 }
                 catch (FtdiException ex)
                 {
+                    newPage.Dispose();
                     ToolBox.ShowUsbCommunicationException(ex, this);
                     // Falls back to a fresh scan page through a nested LoadDialogPage call; false
                     // means no serial is ignored, so the same device can be detected again.
@@ -580,7 +581,14 @@ namespace BrisaZo
                 return;
             }
 
-            StoredConfigRepository.SaveDeviceConfig(SaveStoredConfigDialog.FileName, storedConfig);
+            try
+            {
+                StoredConfigRepository.SaveDeviceConfig(SaveStoredConfigDialog.FileName, storedConfig);
+            }
+            catch (Exception ex) when (ex is IOException or UnauthorizedAccessException)
+            {
+                MessageBox.Show(this, ex.Message, Resources.MessageBoxTitle, MessageBoxButtons.OK, MessageBoxIcon.Warning);
+            }
         }
 
         /// <summary>
@@ -610,10 +618,12 @@ namespace BrisaZo
                 // Leaves a 100 ms pause between closing the device and the reload below, which
                 // opens it again.
                 Thread.Sleep(100);
+                deviceControl.LoadConfigurationFromDevice(deviceInfo.SerialNumber);
             }
             catch (FtdiException ex)
             {
-                // After a USB error, neither the reload nor the success message happens.
+                // After a USB error in the reset or the reload, the success message does not
+                // appear.
                 ToolBox.ShowUsbCommunicationException(ex, this);
                 return;
             }
@@ -621,9 +631,6 @@ namespace BrisaZo
             {
                 UseWaitCursor = false;
             }
-
-            // The reload runs after the finally block, so the normal cursor is already back.
-            deviceControl.LoadConfigurationFromDevice(deviceInfo.SerialNumber);
 
             MessageBox.Show(this, Resources.MainForm_ResetToFactroyDefaults_Success, Resources.MessageBoxTitle, MessageBoxButtons.OK, MessageBoxIcon.Information);
         }

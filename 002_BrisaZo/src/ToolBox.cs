@@ -210,6 +210,10 @@ public static class ToolBox
 	public static void CheckOnlineUpdate(UpdateInfo updateInfo, string productWebsiteUri, bool showNoUpdateMessage,
 		bool skipIfDebug, IWin32Window owner)
 	{
+#if DEBUG
+		if (skipIfDebug)
+			return;
+#endif
 		var ourVersion = Assembly.GetExecutingAssembly().GetName().Version!;
 		var newVersion = new Version(updateInfo.CurrentVersion);
 

@@ -215,7 +215,7 @@ public partial class BrisaZoBoxControl : UserControl
 
 		    // Near and Far place the caption at the bottom-left of its rectangle, which covers
 		    // only the upper half of the marker.
-		    var format = new StringFormat
+		    using var format = new StringFormat
 		    {
 		        Alignment = StringAlignment.Near,
 		        LineAlignment = StringAlignment.Far,
