@@ -3,7 +3,7 @@
  * the catalogue entry for the device's factory type and blocks the start button on a newer
  * installed revision or a different key number. Starting the update hands a snapshot to a
  * BackgroundWorker. The worker sends the files over YModem, waits for an acknowledgement, reopens
- * the restarted device and verifies its state. Progress reaches the UI through ReporProgress, and
+ * the restarted device and verifies its state. Progress reaches the UI through ReportProgress, and
  * the completion handler reports the outcome and closes the form.
  */
 using System.ComponentModel;
@@ -44,7 +44,7 @@ public class FirmwareUpdateForm : Form, IFWUpdateProgress
         DeviceTypeLabel.Text = _deviceInfo.FactoryDeviceType.ToString();
         InstalledRevLabel.Text = _deviceInfo.FirmwareRevision.ToString();
 
-        // note SingleOrDefault should not be used with falue types because it cannot check for "was no element found"
+        // note SingleOrDefault should not be used with value types because it cannot check for "was no element found"
         DeviceFirmwareUpdate deviceFirmwareUpdate = FirmwareRepository.GetFirmwareUpdateDocument().Devices.Single(x => x.FactoryDeviceType == _deviceInfo.FactoryDeviceType);
         _availableFirmwareRevision = deviceFirmwareUpdate.Revision;
         AvailableRevLabel.Text = _availableFirmwareRevision.ToString();
@@ -101,7 +101,7 @@ public class FirmwareUpdateForm : Form, IFWUpdateProgress
 
             // The binary is always sent first, and the parameter and signature files follow only
             // when the repository supplied them. The session end is sent after all of them.
-            // Passing this form as the progress sink routes YModem's progress to ReporProgress.
+            // Passing this form as the progress sink routes YModem's progress to ReportProgress.
             YModem.SendFile(device.FtdiDevice, _T.C("firmware.binary"), firmwareFiles.FirmwareBinary, _T.NT("firmware"), this);
             if (firmwareFiles.FirmwareParams != null)
             {
@@ -114,7 +114,7 @@ public class FirmwareUpdateForm : Form, IFWUpdateProgress
 
             YModem.SendEndOfSession(device.FtdiDevice, this);
 
-            ReporProgress(new FWUpdateProgressInfo { Message = BrisaZo.Properties.Resources.FirmwareUpdate_ActivatingNewFirmware, CurrentStep = 1, TotalSteps = 1 });
+            ReportProgress(new FWUpdateProgressInfo { Message = BrisaZo.Properties.Resources.FirmwareUpdate_ActivatingNewFirmware, CurrentStep = 1, TotalSteps = 1 });
 
             try
             {
@@ -137,7 +137,7 @@ public class FirmwareUpdateForm : Form, IFWUpdateProgress
             device.Dispose();
             device = null;
 
-            ReporProgress(new FWUpdateProgressInfo { Message = BrisaZo.Properties.Resources.FirmwareUpdate_CheckConfig, CurrentStep = 1, TotalSteps = 1 });
+            ReportProgress(new FWUpdateProgressInfo { Message = BrisaZo.Properties.Resources.FirmwareUpdate_CheckConfig, CurrentStep = 1, TotalSteps = 1 });
 
             // Sleeps on the worker thread, so the dialog stays responsive.
             Thread.Sleep(FirmwareRestartDelay);
@@ -147,24 +147,24 @@ public class FirmwareUpdateForm : Form, IFWUpdateProgress
             // for example the device reporting 9 when 10 was sent.
             using (BrisaZoDevice newDevice = BrisaZoDevice.Open(_deviceInfo.SerialNumber))
             {
-                HardwareInfo info2 = newDevice.ReadHardwareInfo();
+                HardwareInfo newHardwareInfo = newDevice.ReadHardwareInfo();
                 newDevice.Close();
 
-                if (info2.FirmwareRequired)
+                if (newHardwareInfo.FirmwareRequired)
                 {
                     throw new Exception(BrisaZo.Properties.Resources.FirmwareUpdate_Failed_FirmwareRequired);
                 }
-                else if (info2.InvalidSignature)
+                else if (newHardwareInfo.InvalidSignature)
                 {
                     throw new Exception(BrisaZo.Properties.Resources.FirmwareUpdate_Failed_InvalidSignature);
                 }
-                else if (info2.BootloaderRunning)
+                else if (newHardwareInfo.BootloaderRunning)
                 {
                     throw new Exception(BrisaZo.Properties.Resources.FirmwareUpdate_Failed_BootloaderRunning);
                 }
-                else if (info2.FirmwareRevision != info.NewFirmwareRevision)
+                else if (newHardwareInfo.FirmwareRevision != info.NewFirmwareRevision)
                 {
-                    throw new Exception(string.Format(BrisaZo.Properties.Resources.FirmwareUpdate_Failed_WrongVersion, info2.FirmwareRevision, info.NewFirmwareRevision));
+                    throw new Exception(string.Format(BrisaZo.Properties.Resources.FirmwareUpdate_Failed_WrongVersion, newHardwareInfo.FirmwareRevision, info.NewFirmwareRevision));
                 }
 
                 e.Result = new FirmwareUpdateResult { Success = true };
@@ -183,14 +183,14 @@ public class FirmwareUpdateForm : Form, IFWUpdateProgress
     }
 
     // this is called in the context of the background thread, so we need to switch to Main thread to view the progress
-    public void ReporProgress(FWUpdateProgressInfo progressInfo)
+    public void ReportProgress(FWUpdateProgressInfo progressInfo)
     {
         // BeginInvoke queues the call on the UI thread and returns at once, so the worker does not
         // wait for the label to repaint.
         if (this.InvokeRequired)
         {
-            ReporProgressDelegate getImageDataDelegate = new ReporProgressDelegate(ReporProgress);
-            this.BeginInvoke(getImageDataDelegate, new object[] { progressInfo });
+            ReportProgressDelegate reportProgressDelegate = new ReportProgressDelegate(ReportProgress);
+            this.BeginInvoke(reportProgressDelegate, new object[] { progressInfo });
         }
         else
         {
@@ -202,7 +202,7 @@ public class FirmwareUpdateForm : Form, IFWUpdateProgress
         }
     }
 
-    private delegate void ReporProgressDelegate(FWUpdateProgressInfo progressInfo);
+    private delegate void ReportProgressDelegate(FWUpdateProgressInfo progressInfo);
 
     private void UpdateWorker_RunWorkerCompleted(object? sender, RunWorkerCompletedEventArgs e)
     {

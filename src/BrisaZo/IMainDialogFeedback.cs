@@ -8,7 +8,7 @@ namespace BrisaZo
     {
         void ImportFromFile();
         void ExportToFile();
-        void ResetToFactroyDefaults();
+        void ResetToFactoryDefaults();
         void SwitchToScanForDevicePage(bool ignoreConnectedSerialNumber = true);
     }
 }

@@ -194,7 +194,7 @@ namespace BrisaZo
             languageMenu,
             new ToolStripMenuItem(Resources.Menu_Tools, null, new ToolStripItem[]
             {
-                _resetToFactoryDefaultsMenu = new ToolStripMenuItem(Resources.Menu_ResetFactoryDefaults, null, ((sender, e) => { MenuHandler(() => ResetToFactroyDefaults()); })),
+                _resetToFactoryDefaultsMenu = new ToolStripMenuItem(Resources.Menu_ResetFactoryDefaults, null, ((sender, e) => { MenuHandler(() => ResetToFactoryDefaults()); })),
                 _firmwareUpdateMenu = new ToolStripMenuItem(Resources.Menu_FirmwareUpdate, null, ((sender, e) => MenuHandler(() => ShowFirmwareUpdateDialog()))),
                 new ToolStripSeparator(),
                 _showDeviceDetailsMenu = new ToolStripMenuItem(Resources.Menu_ShowDeviceDetails, null,
@@ -595,7 +595,7 @@ namespace BrisaZo
         /// Resets the device shown on the current page, then reloads its settings so the page
         /// reflects the defaults.
         /// </summary>
-        public void ResetToFactroyDefaults()
+        public void ResetToFactoryDefaults()
         {
             var deviceControl = (IDeviceConfigurationControl)_currentPageControl;
             UseWaitCursor = true;

@@ -66,29 +66,29 @@ static class Program
 
 	private static bool ValidateReleaseInfo()
 	{
-		var ri = ToolBox.ReadReleaseVersionInfo();
+		var releaseVersionInfo = ToolBox.ReadReleaseVersionInfo();
 
-		if (!string.IsNullOrEmpty(ri?.ReleaseBranchVersion) && !ri.Version.StartsWith(ri.ReleaseBranchVersion + _T.C(".")))
+		if (!string.IsNullOrEmpty(releaseVersionInfo?.ReleaseBranchVersion) && !releaseVersionInfo.Version.StartsWith(releaseVersionInfo.ReleaseBranchVersion + _T.C(".")))
 		{
-			return MessageBox.Show(owner: null, text: string.Format(Properties.Resources.Program_VersionWarning_InvalidVersionInfo, Application.ProductName, ri.ReleaseBranchVersion, ri.Version),
+			return MessageBox.Show(owner: null, text: string.Format(Properties.Resources.Program_VersionWarning_InvalidVersionInfo, Application.ProductName, releaseVersionInfo.ReleaseBranchVersion, releaseVersionInfo.Version),
 				caption: Properties.Resources.MessageBoxTitle, MessageBoxButtons.OKCancel, MessageBoxIcon.Warning,
 				MessageBoxDefaultButton.Button2) == DialogResult.OK;
 		}
 
-		if (ri == null || ri.ReleaseType == Models.ReleaseType.DevSnapshot)
+		if (releaseVersionInfo == null || releaseVersionInfo.ReleaseType == Models.ReleaseType.DevSnapshot)
 		{
 			return MessageBox.Show(owner: null, text: string.Format(Properties.Resources.Program_VersionWarning_DevSnapshot, Application.ProductName),
 				caption: Properties.Resources.MessageBoxTitle, MessageBoxButtons.OKCancel, MessageBoxIcon.Warning,
 				MessageBoxDefaultButton.Button2) == DialogResult.OK;
 		}
 
-		if (ri.ReleaseType == Models.ReleaseType.RTM)
+		if (releaseVersionInfo.ReleaseType == Models.ReleaseType.RTM)
 		{
 			// OK
 			return true;
 		}
 
-		if (ri.ReleaseType == Models.ReleaseType.Beta)
+		if (releaseVersionInfo.ReleaseType == Models.ReleaseType.Beta)
 		{
 			return MessageBox.Show(owner: null, text: string.Format(Properties.Resources.Program_VersionWarning_Beta, Application.ProductName),
 				caption: Properties.Resources.MessageBoxTitle, MessageBoxButtons.OKCancel, MessageBoxIcon.Warning,

@@ -122,14 +122,14 @@ public static class ToolBox
 	{
 		bool andonBox = validDeviceTypes.Contains(FactoryDeviceType.WeAssistDashButton2T) ||
 		                validDeviceTypes.Contains(FactoryDeviceType.WeAssistDashButton5T);
-		bool included = validDeviceTypes.Contains(FactoryDeviceType.WeAssistTransceiver);
+		bool transceiver = validDeviceTypes.Contains(FactoryDeviceType.WeAssistTransceiver);
 
-		if (included && andonBox)
+		if (transceiver && andonBox)
 		{
 			return Properties.Resources.BrisaZoBoxOrTransceiver;
 		}
 
-		if (included)
+		if (transceiver)
 		{
 			return Properties.Resources.Transceiver;
 		}
@@ -259,30 +259,30 @@ public static class ToolBox
 		using var reader = new StringReader(Properties.Resources.release_info);
 
 		DateTime? time = null;
-		string? branch;
+		string? line;
 
 		// To prevent RTM/beta/other builds detection without release information.
 		ReleaseType type = ReleaseType.DevSnapshot;
 		string branchVersion = string.Empty;
 
-		while ((branch = reader.ReadLine()) != null)
+		while ((line = reader.ReadLine()) != null)
 		{
 			const string timePrefix = "Build time: ";
 			const string branchPrefix = "Branch: ";
 
-			if (branch.StartsWith(timePrefix))
+			if (line.StartsWith(timePrefix))
 			{
 				// An unparsable time is ignored, which leaves time null and makes the whole result
 				// null unless another Build time line parses.
-				if (DateTimeOffset.TryParse(branch[timePrefix.Length..].Trim(), out var timestamp))
+				if (DateTimeOffset.TryParse(line[timePrefix.Length..].Trim(), out var timestamp))
 				{
 					time = timestamp.ToLocalTime().DateTime;
 				}
 			}
-			else if (branch.StartsWith(branchPrefix))
+			else if (line.StartsWith(branchPrefix))
 			{
 				var branchMatch =
-					Regex.Match(branch[branchPrefix.Length..].Trim(),
+					Regex.Match(line[branchPrefix.Length..].Trim(),
 						_T.C(@"^refs\/heads\/release\/([0-9]+\.[0-9]+\.[0-9]+)-(rtm|beta)$"));
 				if (branchMatch.Success)
 				{

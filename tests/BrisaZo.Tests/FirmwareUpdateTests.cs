@@ -11,7 +11,7 @@ public class FirmwareUpdateTests
     private class Progress : IFWUpdateProgress
     {
         public List<FWUpdateProgressInfo> Reports { get; } = new();
-        public void ReporProgress(FWUpdateProgressInfo progressInfo) => Reports.Add(progressInfo);
+        public void ReportProgress(FWUpdateProgressInfo progressInfo) => Reports.Add(progressInfo);
     }
 
     [Fact]

@@ -105,7 +105,7 @@ namespace BrisaZo.Controls
       ColorCombo.AddButtonColorItems();
 
       RadioNetworkTextBox.Validating += RadioNetworkTextBox_Validating;
-      brisaZoBoxControl.SelectedButtonNoChanged += BrisaZoBoxControl1_SelectedButtonNoChanged;
+      brisaZoBoxControl.SelectedButtonNoChanged += BrisaZoBoxControl_SelectedButtonNoChanged;
       ColorCombo.SelectedValueChanged += ColorCombo_SelectedValueChanged;
     }
 
@@ -138,7 +138,7 @@ namespace BrisaZo.Controls
     /// A click on the preview first saves the editors into the old button and then loads the new
     /// one, through SelectButton.
     /// </summary>
-    private void BrisaZoBoxControl1_SelectedButtonNoChanged(object sender, EventArgs e)
+    private void BrisaZoBoxControl_SelectedButtonNoChanged(object sender, EventArgs e)
     {
       if (_ignoreChangedEvents)
         return;
@@ -486,7 +486,7 @@ namespace BrisaZo.Controls
 
     private void ResetToFactoryButton_Click(object sender, EventArgs e)
     {
-      _mainDialogFeedback.ResetToFactroyDefaults();
+      _mainDialogFeedback.ResetToFactoryDefaults();
     }
 
     private void ExportToFileButton_Click(object sender, EventArgs e)
@@ -515,11 +515,11 @@ namespace BrisaZo.Controls
         {
           // Three random bytes are formatted as a new id in the text box only. That id reaches the
           // working config at the next SaveConfig.
-          var r = new Random();
-          var testArr = new byte[3];
-          r.NextBytes(testArr);
+          var random = new Random();
+          var newNetId = new byte[3];
+          random.NextBytes(newNetId);
 
-          RadioNetworkTextBox.Text = MacIdConverter.FromByteArray(testArr);
+          RadioNetworkTextBox.Text = MacIdConverter.FromByteArray(newNetId);
         }
       }
     }

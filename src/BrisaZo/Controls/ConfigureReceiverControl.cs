@@ -170,7 +170,7 @@ public partial class ConfigureReceiverControl : UserControl, IDeviceConfiguratio
 
     private void ResetToFactoryButton_Click(object sender, EventArgs e)
     {
-        _mainDialogFeedback.ResetToFactroyDefaults();
+        _mainDialogFeedback.ResetToFactoryDefaults();
     }
 
     private void DiscardChangesButton_Click(object sender, EventArgs e)

@@ -45,7 +45,7 @@ namespace BrisaZo.Controls
         /// Cleared once no listed device has this serial, so a later reconnect of that device is
         /// reported.
         /// </summary>
-        private string _ignoreSerialNumner;
+        private string _ignoreSerialNumber;
 
         public event EventHandler<DeviceDetectedEventArgs> DeviceDetected;
 
@@ -54,7 +54,7 @@ namespace BrisaZo.Controls
             InitializeComponent();
 
             this.DoubleBuffered = true;
-            _ignoreSerialNumner = ignoreSerialNumber;
+            _ignoreSerialNumber = ignoreSerialNumber;
             this.UsbDriverInstallLabel.Visible = false;
         }
 
@@ -121,25 +121,25 @@ namespace BrisaZo.Controls
 
                 this.UsbDriverInstallLabel.Visible = false;
 
-                var deviceInfoseList = Hardware.BrisaZoDevice.GetDeviceInfoList(false);
-                if(!deviceInfoseList.Any(x => x.SerialNumber == _ignoreSerialNumner))
+                var deviceInfoList = Hardware.BrisaZoDevice.GetDeviceInfoList(false);
+                if(!deviceInfoList.Any(x => x.SerialNumber == _ignoreSerialNumber))
                 {
-                    _ignoreSerialNumner = string.Empty;
+                    _ignoreSerialNumber = string.Empty;
                 }
 
                 // The warning shows again each second after it is dismissed, until at most one
                 // device remains.
-                if (deviceInfoseList.Count > 1)
+                if (deviceInfoList.Count > 1)
                 {
-                    System.Windows.Forms.MessageBox.Show(this, string.Format(BrisaZo.Properties.Resources.ScanForDeviceControl_ScanUSBTimer_Tick_MoreThanOneDevice, System.Windows.Forms.Application.ProductName, deviceInfoseList.Count), BrisaZo.Properties.Resources.MessageBoxTitle, System.Windows.Forms.MessageBoxButtons.OK, System.Windows.Forms.MessageBoxIcon.Warning);
+                    System.Windows.Forms.MessageBox.Show(this, string.Format(BrisaZo.Properties.Resources.ScanForDeviceControl_ScanUSBTimer_Tick_MoreThanOneDevice, System.Windows.Forms.Application.ProductName, deviceInfoList.Count), BrisaZo.Properties.Resources.MessageBoxTitle, System.Windows.Forms.MessageBoxButtons.OK, System.Windows.Forms.MessageBoxIcon.Warning);
                     return;
                 }
 
-                if (deviceInfoseList.Count == 1)
+                if (deviceInfoList.Count == 1)
                 {
-                    var deviceInfo = deviceInfoseList.Single();
+                    var deviceInfo = deviceInfoList.Single();
                     // The device that was ignored at start is still attached, so keep waiting.
-                    if(deviceInfo.SerialNumber == _ignoreSerialNumner)
+                    if(deviceInfo.SerialNumber == _ignoreSerialNumber)
                     {
                         return;
                     }

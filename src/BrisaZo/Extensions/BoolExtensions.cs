@@ -1,7 +1,7 @@
 /*
  * Turns a bool into the localized Yes or No text for display.
  */
-using A = BrisaZo.Properties.Resources;
+using BrisaZo.Properties;
 
 namespace BrisaZo.Extensions
 {
@@ -9,7 +9,7 @@ namespace BrisaZo.Extensions
     {
         public static string YesNoText(this bool value)
         {
-            return value ? A.Yes : A.No;
+            return value ? Resources.Yes : Resources.No;
         }
     }
 }

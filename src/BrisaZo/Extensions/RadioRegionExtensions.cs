@@ -2,7 +2,7 @@
  * Maps a RadioRegion value to its localized band label for display.
  */
 using BrisaZo.Hardware;
-using A = BrisaZo.Properties.Resources;
+using BrisaZo.Properties;
 
 namespace BrisaZo.Extensions
 {
@@ -14,8 +14,8 @@ namespace BrisaZo.Extensions
             // new region needs a case added here.
             return radioRegion switch
             {
-                RadioRegion.eu => A.RadioBandEU,
-                RadioRegion.us => A.RadioBandUS,
+                RadioRegion.eu => Resources.RadioBandEU,
+                RadioRegion.us => Resources.RadioBandUS,
                 _ => throw new System.NotImplementedException($"Unexpected value of {nameof(radioRegion)} {radioRegion}"),
             };
         }

@@ -1,5 +1,5 @@
 /*
- * One progress report that YModem passes to ReporProgress: a message plus the current step out of
+ * One progress report that YModem passes to ReportProgress: a message plus the current step out of
  * the total steps.
  */
 namespace BrisaZo.Firmware

@@ -5,6 +5,6 @@ namespace BrisaZo.Firmware
 {
     public interface IFWUpdateProgress
     {
-        void ReporProgress(FWUpdateProgressInfo progressInfo);
+        void ReportProgress(FWUpdateProgressInfo progressInfo);
     }
 }

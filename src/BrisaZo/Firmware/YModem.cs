@@ -15,7 +15,7 @@ using System.Data.HashFunction.Interfaces;
 using System.Diagnostics;
 using System.Linq;
 using System.Text;
-using A = BrisaZo.Properties.Resources;
+using BrisaZo.Properties;
 
 namespace BrisaZo.Firmware
 {
@@ -47,14 +47,14 @@ namespace BrisaZo.Firmware
 			}
 
 			if (progress is not null)
-			{ progress.ReporProgress(new FWUpdateProgressInfo() { Message = A.YModem_WaitForDevice, CurrentStep = 0, TotalSteps = 1 }); }
+			{ progress.ReportProgress(new FWUpdateProgressInfo() { Message = Resources.YModem_WaitForDevice, CurrentStep = 0, TotalSteps = 1 }); }
 
 			// Wait for the Cmd.C ("C") to start the transfer
 			WaitForC(device);
 
 			// Send the filename and its length in a block 0
 			if (progress is not null)
-			{ progress.ReporProgress(new FWUpdateProgressInfo() { Message = string.Format(A.YModem_SendFileInfo, progressContentDescription), CurrentStep = 0, TotalSteps = 1 }); }
+			{ progress.ReportProgress(new FWUpdateProgressInfo() { Message = string.Format(Resources.YModem_SendFileInfo, progressContentDescription), CurrentStep = 0, TotalSteps = 1 }); }
 
 			SendHeaderBlock(device, filename, content.Length);
 
@@ -75,7 +75,7 @@ namespace BrisaZo.Firmware
 				// TotalSteps is the block count plus one, so with 3 blocks the last data block
 				// reports step 3 of 4.
 				if (progress is not null)
-				{ progress.ReporProgress(new FWUpdateProgressInfo() { Message = string.Format(A.YModem_SendFileBlock, progressContentDescription, blockNo, totalNoOfBlocks), CurrentStep = blockNo, TotalSteps = totalNoOfBlocks + 1 }); }
+				{ progress.ReportProgress(new FWUpdateProgressInfo() { Message = string.Format(Resources.YModem_SendFileBlock, progressContentDescription, blockNo, totalNoOfBlocks), CurrentStep = blockNo, TotalSteps = totalNoOfBlocks + 1 }); }
 
 				byte[] block = content.Skip(offset).Take((int)BlockSize.BlockSize1024).ToArray();
 				
@@ -85,7 +85,7 @@ namespace BrisaZo.Firmware
 			}
 
 			if (progress is not null)
-			{ progress.ReporProgress(new FWUpdateProgressInfo() { Message = string.Format(A.YModem_CompletingFile, progressContentDescription), CurrentStep = 1, TotalSteps = 1 }); }
+			{ progress.ReportProgress(new FWUpdateProgressInfo() { Message = string.Format(Resources.YModem_CompletingFile, progressContentDescription), CurrentStep = 1, TotalSteps = 1 }); }
 
 			// Send the graceful stop command to end the transfer
 			SendEOT(device);
@@ -98,7 +98,7 @@ namespace BrisaZo.Firmware
 		public static void SendEndOfSession(IDevice device, IFWUpdateProgress progress)
 		{
 			if (progress is not null)
-			{ progress.ReporProgress(new FWUpdateProgressInfo() { Message = A.YModem_CompletingTransmission, CurrentStep = 1, TotalSteps = 1 }); }
+			{ progress.ReportProgress(new FWUpdateProgressInfo() { Message = Resources.YModem_CompletingTransmission, CurrentStep = 1, TotalSteps = 1 }); }
 
 			SendFooterBlock(device);
 		}
