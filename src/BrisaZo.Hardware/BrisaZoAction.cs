@@ -6,19 +6,8 @@ namespace BrisaZo.Hardware
 {    
     public record BrisaZoAction
     {
-        private readonly int _buttonNo;
-        private readonly TierAction[] _tierActions;
+        public int ButtonNo { get; init; }
 
-        public int ButtonNo
-        {
-            get => _buttonNo;
-            init => _buttonNo = value;
-        }
-
-        public TierAction[] TierActions
-        {
-            get => _tierActions;
-            init => _tierActions = value;
-        }
+        public TierAction[] TierActions { get; init; }
     }
 }

@@ -94,9 +94,9 @@ namespace BrisaZo.Hardware
                 // Every written byte has bit 7 set; GetButtonConfig masks it out, so it never
                 // appears in a read.
                 byte buttonConfigByte = 0b_1000_0000;
-                buttonConfigByte |= (byte) buttonConfig.ExternalPowerBehavior;
-                buttonConfigByte |= (byte) (((byte) (buttonConfig.BatteryBehavior)) << 3);
-                buttonConfigByte |= (byte) (((byte) (buttonConfig.Color)) << 4);
+                buttonConfigByte |= (byte)buttonConfig.ExternalPowerBehavior;
+                buttonConfigByte |= (byte)((byte)buttonConfig.BatteryBehavior << 3);
+                buttonConfigByte |= (byte)((byte)buttonConfig.Color << 4);
                 payload.Add(buttonConfigByte);
             }
 

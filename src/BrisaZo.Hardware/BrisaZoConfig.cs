@@ -5,12 +5,6 @@ namespace BrisaZo.Hardware
 {
     public record BrisaZoConfig
     {
-        private readonly ButtonConfig[] _buttonsConfig;
-
-        public ButtonConfig[] ButtonConfigs
-        {
-            get => _buttonsConfig;
-            init => _buttonsConfig = value;
-        }
+        public ButtonConfig[] ButtonConfigs { get; init; }
     }
 }

@@ -91,7 +91,7 @@ namespace BrisaZo.Hardware
         /// </summary>
         public static BrisaZoDevice Open(string serialNumber, FactoryDeviceType[] expectedFactoryDeviceType = null)
         {
-            var deviceOptions = new DeviceOptions { BaudRate = (uint) 115200 };
+            var deviceOptions = new DeviceOptions { BaudRate = 115200 };
             var device = Device.Open(serialNumber, deviceOptions);
             BrisaZoDevice brisaZoDevice = null;
             try
@@ -151,7 +151,7 @@ namespace BrisaZo.Hardware
             // is running, bits 2–3 equal to binary 10 mean firmware is required, and bit 4 set
             // means an invalid signature. Example: 0x0A gives state 2 (Passed), bootloader
             // running, firmware required and a valid signature.
-            var hardwareInfo = new HardwareInfo
+            return new HardwareInfo
             {
                 FactoryDeviceType = (FactoryDeviceType)deviceMessage.Payload[0],
                 UserDeviceType = (UserDeviceType)deviceMessage.Payload[1],
@@ -166,7 +166,6 @@ namespace BrisaZo.Hardware
                 FirmwareRequired = (deviceMessage.Payload[7] & 0x0C) == 0x08,
                 InvalidSignature = (deviceMessage.Payload[7] & 0x10) == 0x10,
             };
-            return hardwareInfo;
         }
 
         /// <summary>
@@ -174,7 +173,7 @@ namespace BrisaZo.Hardware
         /// </summary>
         private static ProductionTestState GetProductionTestState(byte hardwareInfoFlags)
         {
-            var productionTestState = (hardwareInfoFlags & 0x03) switch
+            return (hardwareInfoFlags & 0x03) switch
             {
                 0 => ProductionTestState.NotPerformed,
                 1 => ProductionTestState.Failed,
@@ -182,8 +181,6 @@ namespace BrisaZo.Hardware
                 3 => ProductionTestState.Sealed,
                 _ => throw new Exception(_T.NT("Invalid value")),
             };
-
-            return productionTestState;
         }
 
         public void ResetToFactoryDefaults()

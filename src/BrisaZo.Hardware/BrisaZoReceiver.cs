@@ -45,16 +45,16 @@ namespace BrisaZo.Hardware
                 throw new ArgumentException(_T.NT("Expected 5 TierActions in ReceiverTierConfig"), nameof(config));
             var payload = new byte[] 
             {
-                (byte)((byte)(config.TierActions[0]) | (byte)0x80),
-                (byte)((byte)(config.TierActions[1]) | (byte)0x80),
-                (byte)((byte)(config.TierActions[2]) | (byte)0x80),
-                (byte)((byte)(config.TierActions[3]) | (byte)0x80),
-                (byte)((byte)(config.TierActions[4]) | (byte)0x80)
+                (byte)((byte)config.TierActions[0] | 0x80),
+                (byte)((byte)config.TierActions[1] | 0x80),
+                (byte)((byte)config.TierActions[2] | 0x80),
+                (byte)((byte)config.TierActions[3] | 0x80),
+                (byte)((byte)config.TierActions[4] | 0x80)
             };
             var deviceMessage = _device.WriteCommand(new DeviceMessage(0x15, payload), 0xAC, 1);
             // Single throws unless the reply payload is exactly one byte, and a nonzero byte
             // throws.
-            if (deviceMessage.Payload.Single() != (byte) 0)
+            if (deviceMessage.Payload.Single() != 0)
                 throw new Exception(_T.NT("No ack data received"));
         }
     }

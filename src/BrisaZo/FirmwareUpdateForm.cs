@@ -189,8 +189,7 @@ public class FirmwareUpdateForm : Form, IFWUpdateProgress
         // wait for the label to repaint.
         if (this.InvokeRequired)
         {
-            ReportProgressDelegate reportProgressDelegate = new ReportProgressDelegate(ReportProgress);
-            this.BeginInvoke(reportProgressDelegate, new object[] { progressInfo });
+            this.BeginInvoke(new ReportProgressDelegate(ReportProgress), new object[] { progressInfo });
         }
         else
         {

@@ -120,18 +120,17 @@ namespace BrisaZo
             _ = Task.Run(() => DownloadUpdateInfoAsync());
         }
 
-        private delegate void CheckOnlineUpdateDelegate(Models.UpdateInfo updateInfo);
+        private delegate void CheckOnlineUpdateDelegate(UpdateInfo updateInfo);
 
         private async Task DownloadUpdateInfoAsync()
         {
-            Models.UpdateInfo updateInfo = await ToolBox.DownloadUpdateInfoAsync(ProductUpdateInfoUrl);
-            var deleg = new CheckOnlineUpdateDelegate(CheckOnlineUpdate);
+            UpdateInfo updateInfo = await ToolBox.DownloadUpdateInfoAsync(ProductUpdateInfoUrl);
             // BeginInvoke passes the result to the UI thread without blocking this background
             // task, because CheckOnlineUpdate shows dialogs owned by the form.
-            BeginInvoke(deleg, new object[] { updateInfo });
+            BeginInvoke(new CheckOnlineUpdateDelegate(CheckOnlineUpdate), new object[] { updateInfo });
         }
 
-        private void CheckOnlineUpdate(Models.UpdateInfo updateInfo)
+        private void CheckOnlineUpdate(UpdateInfo updateInfo)
         {
             // The automatic notice is skipped while the form owns another open window, so it never
             // appears over a dialog the user is working in.

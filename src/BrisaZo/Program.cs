@@ -44,10 +44,9 @@ static class Program
 			Environment.OSVersion.Version.Major != 10 ||
 			Environment.OSVersion.Version.Minor != 0)
 		{
-			bool res = MessageBox.Show(owner: null, text: Properties.Resources.Program_Main_OsNotSupported,
+			if (MessageBox.Show(owner: null, text: Properties.Resources.Program_Main_OsNotSupported,
 				caption: Properties.Resources.MessageBoxTitle, MessageBoxButtons.OKCancel, MessageBoxIcon.Error,
-				MessageBoxDefaultButton.Button2) == DialogResult.OK;
-			if (!res)
+				MessageBoxDefaultButton.Button2) != DialogResult.OK)
 			{
 				return;
 			}

@@ -35,8 +35,6 @@ public class StoredDeviceConfig : IDeepCloneable<StoredDeviceConfig>
     }
 }
 
-#nullable disable
-
 public class StoredButtonConfig : IDeepCloneable<StoredButtonConfig>
 {
     public int ButtonNo { get; set; }
@@ -52,8 +50,6 @@ public class StoredButtonConfig : IDeepCloneable<StoredButtonConfig>
         return clone;
     }
 }
-
-#nullable disable
 
 public class StoredTierAction : IDeepCloneable<StoredTierAction>
 {

@@ -106,7 +106,7 @@ namespace BrisaZo.Firmware
 		public static void SendGracefulAbort(IDevice device)
 		{
 			// Two CAN bytes are written without waiting for any reply.
-			device.Write(new byte[] { (int)YModemCommand.CAN, (int)YModemCommand.CAN });
+			device.Write(new byte[] { (byte)YModemCommand.CAN, (byte)YModemCommand.CAN });
 		}
 
 		private static void SendHeaderBlock(IDevice device, string filename, int contentLength)
@@ -130,7 +130,7 @@ namespace BrisaZo.Firmware
 
 		private static void SendEOT(IDevice device)
 		{
-			SendDataWithNakRetry(device, buffer: new byte[] { (int)YModemCommand.EOT });
+			SendDataWithNakRetry(device, buffer: new byte[] { (byte)YModemCommand.EOT });
 		}
 
 		private static void SendBlock(IDevice device, int blockNumber, byte[] data, YModem.BlockSize blockSize)
